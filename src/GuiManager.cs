@@ -884,6 +884,7 @@ public class GuiManager : MonoBehaviour
         {
             Application.LoadLevel(1);
             PlayerPrefs.SetInt("GotolevelScreen", 2);
+            return;
         }
 
         if (AdsManager.instance)
