@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    public const float frame = 0.1f;
+    const float frame = 0.1f;
     static Dictionary<string, string> shown = new Dictionary<string, string>();
 
     public static void Main()
