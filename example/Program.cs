@@ -192,13 +192,13 @@ public static class Program
         return new GameObject(name).AddComponent<T>();
     }
 
-    // Objects named "name 0", "name 1" …, only the one at index shown shown.
-    static GameObject[] Many(string name, int count, int shown)
+    // Objects named "name 0", "name 1" …, only the one at index showing shown.
+    static GameObject[] Many(string name, int count, int showing)
     {
         GameObject[] things = new GameObject[count];
         for (int i = 0; i < count; i++)
         {
-            things[i] = Make(name + " " + i, i == shown);
+            things[i] = Make(name + " " + i, i == showing);
         }
         return things;
     }
