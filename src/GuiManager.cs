@@ -418,7 +418,6 @@ public class GuiManager : MonoBehaviour
             {
                 if (ev.Equals("LOADED") || ev.Equals("LOADFAILED"))
                 {
-                    watchVideotoRevive();
                     if (Application.platform == RuntimePlatform.Android)
                     {
                         showToastOnUiThread("LOADFAILED + LOADED");
@@ -477,7 +476,6 @@ public class GuiManager : MonoBehaviour
 
 
             Time.timeScale = 1f;
-            Invoke("watchVideotoRevive", 1f);
         }
         else
         {
@@ -522,7 +520,7 @@ public class GuiManager : MonoBehaviour
 
 
             int totalunlockgun = PlayerPrefs.GetInt("totalUnlockGun");
-            totalunlockgun++;
+            totalunlockgun = Mathf.Max(totalunlockgun, CurrentGun);
             PlayerPrefs.SetInt("totalUnlockGun", totalunlockgun);
 
 

@@ -335,6 +335,11 @@ namespace UnityEngine
         {
             return Math.Clamp(value, min, max);
         }
+
+        public static int Max(int a, int b)
+        {
+            return Math.Max(a, b);
+        }
     }
 
     public class AsyncOperation

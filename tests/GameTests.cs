@@ -140,6 +140,11 @@ public class GameTests
         Assert.True(gui.buyBtn.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("totalUnlockGun"));
 
+        // A gun bought before the ones below it stays unlocked.
+        PlayerPrefs.SetInt("totalCash", 2000);
+        Play("GunBuy", "GunDetailSwitch -1", "GunDetailSwitch 1");
+        Assert.True(gui.selectBtn.activeSelf);
+
         Play("GunDetailSwitch -1", "GunDetailSwitch -1", "GunSelect");
         Assert.Equal(1, PlayerPrefs.GetInt("gunSelectedIndex"));
         AssertScreen(1, 1);
@@ -193,9 +198,13 @@ public class GameTests
         Assert.Contains("InterstitialAdTest interstitial shown", Play("wait 0.2"));
         AssertScreen(2, 4);
 
-        Assert.Contains("rewarded video shown", Play("continuePlaying", "wait 0.8"));
+        string shown = Play("continuePlaying", "wait 2");
+        Assert.Contains("rewarded video shown", shown);
+        Assert.DoesNotContain("AutoShot started", shown);
         AssertScreen(2, 4);
-        Assert.Contains("AutoShot started", Play("wait 0.2"));
+        string revived = Play("onAppLovinEventReceived REWARDAPPROVED", "wait 2");
+        Assert.Contains("toast: RewardAproved", revived);
+        Assert.Equal(2, revived.Split("AutoShot started").Length);
         AssertScreen(2, 2);
         Assert.True(gui.player.gameObject.activeSelf);
         Assert.True(gui.visiblebody.activeSelf);
@@ -205,31 +214,20 @@ public class GameTests
     }
 
     [Fact]
-    public void Fail_WithNoVideoReadyFailsAndRevivesWhenOneLoads()
+    public void Fail_WithNoVideoReadyFailsAndStaysFailedWhenOneLoads()
     {
         EnterLevel(1, 1);
         string failed = Play("OnFailed", "continuePlaying");
         Assert.DoesNotContain("rewarded video shown", failed);
         Assert.Contains("InterstitialAdTest interstitial shown", failed);
         AssertScreen(2, 4);
-        Assert.Contains("toast: LOADFAILED + LOADED", Play("onAppLovinEventReceived LOADED"));
-        AssertScreen(2, 2);
+        Assert.Contains("toast: LOADFAILED + LOADED", Play("onAppLovinEventReceived LOADFAILED"));
+        AssertScreen(2, 4);
+        Assert.False(gui.player.gameObject.activeSelf);
 
         Play("OnFailed", "wait 4.5");
         AssertScreen(2, 4);
         Assert.Contains("AdMob interstitial shown", Play("wait 1"));
-        Play("onAppLovinEventReceived LOADED");
-        AssertScreen(2, 4);
-    }
-
-    [Fact]
-    public void Fail_RewardApprovedRevivesWithItsToast()
-    {
-        EnterLevel(1, 1);
-        Play("OnFailed");
-        Assert.Contains("toast: RewardAproved", Play("onAppLovinEventReceived REWARDAPPROVED"));
-        AssertScreen(2, 2);
-        Assert.True(gui.player.gameObject.activeSelf);
     }
 
     [Fact]
