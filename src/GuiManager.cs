@@ -857,15 +857,15 @@ public class GuiManager : MonoBehaviour
     public bool restarting;
     private AsyncOperation loadingProgress;
 
-    IEnumerator LevelLoad(int levelName)
+    IEnumerator LevelLoad(int chapterNo)
     {
 
         SetUiPanel(6);
-        print("Level Number Selected " + levelName);
+        print("Level Number Selected " + chapterNo);
         yield return new WaitForSeconds(3f);
         isloading = true;
 
-        loadingProgress = SceneManager.LoadSceneAsync(levelName + 1);
+        loadingProgress = SceneManager.LoadSceneAsync(chapterNo + 1);
 
 
 
@@ -907,7 +907,7 @@ public class GuiManager : MonoBehaviour
 
         Debug.Log("Current level Selected " + PlayerPrefs.GetInt("CurrentLevel"));
         showIntAd();
-        StartCoroutine("LevelLoad", PlayerPrefs.GetInt("ChapterNO")); //  This is Level Paraemeter to call level levelName + 1
+        StartCoroutine("LevelLoad", PlayerPrefs.GetInt("ChapterNO")); //  LevelLoad loads the chapter's scene, chapterNo + 1
 
 
 
