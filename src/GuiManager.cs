@@ -316,7 +316,7 @@ public class GuiManager : MonoBehaviour
             AdsManager.instance.destroy_banner();
         }
         PlayerPrefs.SetInt("GotolevelScreen", 1);
-        UnityEngine.SceneManagement.SceneManager.LoadScene(1);
+        SceneManager.LoadScene(1);
         if (AdsManager.instance)
         {
             AdsManager.instance.destroy_banner2();
@@ -1071,16 +1071,16 @@ public class GuiManager : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("Medal" + (i + 1)) == 3)
             {
-                Medals[i].GetComponent<Image>().sprite = star3;
+                Medals[i].sprite = star3;
             }
             else if (PlayerPrefs.GetInt("Medal" + (i + 1)) == 2)
             {
-                Medals[i].GetComponent<Image>().sprite = star2;
+                Medals[i].sprite = star2;
 
             }
             else if (PlayerPrefs.GetInt("Medal" + (i + 1)) == 1)
             {
-                Medals[i].GetComponent<Image>().sprite = star1;
+                Medals[i].sprite = star1;
 
             }
             else
