@@ -1,4 +1,4 @@
-// One test a job of ../shared/JOBS.md, then the rules the jobs rest on: each runs the start's own scenes
+// The player's flows of the game, then the rules they rest on: each runs the start's own scenes
 // and frames from a fresh boot, typing lines as a player does. The engine's state is static: no parallel runs.
 using System;
 using System.Collections.Generic;
